@@ -61,13 +61,14 @@ namespace UnityEngine
             PlayerLoop.Step(new PlayerLoop.Routine { owner = this, body = routine });
         }
 
+        internal MethodInfo Method(string method)
+        {
+            return GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        }
+
         internal void Call(string method, params object[] args)
         {
-            MethodInfo m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m != null)
-            {
-                m.Invoke(this, args.Length == 0 ? null : args);
-            }
+            Method(method)?.Invoke(this, args.Length == 0 ? null : args);
         }
     }
 
@@ -114,7 +115,7 @@ namespace UnityEngine
 
         public void SendMessage(string method, object value = null)
         {
-            MonoBehaviour receiver = (MonoBehaviour)components.Find(c => c is MonoBehaviour b && b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null);
+            MonoBehaviour receiver = (MonoBehaviour)components.Find(c => c is MonoBehaviour b && b.Method(method) != null);
             if (receiver == null)
             {
                 Debug.Log("SendMessage " + method + " has no receiver!");
