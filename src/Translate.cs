@@ -5,7 +5,7 @@ public class Translate : MonoBehaviour
     public float minY;
     public float maxY;
 
-    private float speed;
+    private float speed = 0.46f;
     private int direction = -1;
 
     void Start()

@@ -48,4 +48,16 @@ public class MotionTests : SceneTest
         Program.Frames(40);
         Assert.InRange(At("Cloud").position.y, 1.2f, 1.45f);
     }
+
+    [Fact]
+    public void CloudStartingBetweenItsBoundsFallsToTheLowerBound()
+    {
+        At("Cloud").position = new UnityEngine.Vector3(0, 1.25f, 0);
+
+        Program.Frames(10);
+        Assert.InRange(At("Cloud").position.y, 1.1f, 1.2f);
+
+        Program.Frames(20);
+        Assert.InRange(At("Cloud").position.y, 1f, 1.1f);
+    }
 }
