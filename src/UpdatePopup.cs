@@ -48,7 +48,7 @@ public class UpdatePopup : MonoBehaviour
             {
 
                 checkStr = w.text;
-                var dict = MiniJSONlordavio.Json.Deserialize(checkStr) as Dictionary<string, object>;
+                var dict = MiniJSON.Json.Deserialize(checkStr) as Dictionary<string, object>;
                 var des_store = (Dictionary<string, object>)dict["version"];
                 if (GetNumbleOnStringVS(des_store["name"].ToString()) > GetNumbleOnStringVS(Application.version) && GetNumbleOnStringVS(des_store["name"].ToString()) > PlayerPrefs.GetInt("skipvs"))
                 {
@@ -95,7 +95,7 @@ public class UpdatePopup : MonoBehaviour
 
         panelupdate.SetActive(false);
 
-        var dict = MiniJSONlordavio.Json.Deserialize(checkStr) as Dictionary<string, object>;
+        var dict = MiniJSON.Json.Deserialize(checkStr) as Dictionary<string, object>;
         var des_store = (Dictionary<string, object>)dict["version"];
         PlayerPrefs.SetInt("skipvs", GetNumbleOnStringVS(des_store["name"].ToString()));
         PlayerPrefs.Save();

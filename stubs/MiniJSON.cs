@@ -13,7 +13,7 @@ namespace Alledor
     }
 }
 
-namespace MiniJSONlordavio
+namespace MiniJSON
 {
     public static class Json
     {
