@@ -398,12 +398,10 @@ public class Service : MonoBehaviour
 
     public void OpenInfo()
     {
-        GameObject canvas = GameObject.Find("Canvas");
-        Transform infoTransform = canvas.transform.Find("Information");
-        GameObject info = infoTransform != null ? infoTransform.gameObject : null;
+        Transform info = GameObject.Find("Canvas").transform.Find("Information");
         if(info != null)
         {
-            info.SetActive(true);
+            info.gameObject.SetActive(true);
         }
     }
 
