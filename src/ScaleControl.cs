@@ -8,7 +8,7 @@ public class ScaleControl : MonoBehaviour
     public float scaleMax;
 
     /// <summary>
-    /// Unused by the shown code; scaleSpeed drives the pulse.
+    /// Unused; scaleSpeed drives the pulse.
     /// </summary>
     private const float INCREMENT = -0.004f;
 
